@@ -41,6 +41,11 @@ public class TongueRendererSimple : MonoBehaviour
 		segments = objects.ToArray();
 	}
 
+	public GameObject[] GetSegments()
+	{
+		return segments;
+	}
+
 	Tongue GetTongue()
 	{
 		return GetComponentInParent<Tongue>();
