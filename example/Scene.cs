@@ -18,9 +18,14 @@ public static class Scene
 		{
 			Frame(line);
 			Console.WriteLine("frame " + frame + ": left tongue " + Format(leftKisser.GetTongue().transform) + " right tongue " + Format(rightKisser.GetTongue().transform) + " fight " + (gameManager.fightOn ? "on" : "off"));
-			Console.WriteLine("  left segments: " + string.Join(" ", Array.ConvertAll(leftKisser.GetTongue().GetSegments(), go => Format(go.transform))));
-			Console.WriteLine("  right segments: " + string.Join(" ", Array.ConvertAll(rightKisser.GetTongue().GetSegments(), go => Format(go.transform))));
+			Console.WriteLine("  left segments: " + Segments(leftKisser));
+			Console.WriteLine("  right segments: " + Segments(rightKisser));
 		}
+	}
+
+	static string Segments(Kisser kisser)
+	{
+		return string.Join(" ", Array.ConvertAll(kisser.GetTongue().GetSegments(), go => Format(go.transform)));
 	}
 
 	static string Format(Transform t)
