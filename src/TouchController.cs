@@ -71,8 +71,8 @@ public class TouchController : MonoBehaviour
 
 		// Deltas are a fraction of screen size; right-side horizontal motion is negated to mirror
 		// the left.
-		float xDelta = (((float)input.dx) / Screen.width) * (fingerSides[input.fingerId] ? 1 : -1);
-		float yDelta = ((float)input.dy) / Screen.height;
+		float xDelta = (input.dx / Screen.width) * (fingerSides[input.fingerId] ? 1 : -1);
+		float yDelta = input.dy / Screen.height;
 
 		xDelta *= horizontalAmplifier;
 		yDelta *= verticalAmplifier;
